@@ -85,10 +85,10 @@ namespace DoMoreTagProvider
                 vars = ReadVaiables(headerToken["BUILTIN_HEAP_ITEMS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Heap Items", vars));
 
-                vars = ReadVaiables(headerToken["BUILTIN_DATA_BLOCKS"]);
+                vars = ReadVaiables(headerToken["USER_DATA_BLOCKS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
 
-                vars = ReadVaiables(headerToken["USER_DATA_BLOCKS"]);
+                vars = ReadVaiables(headerToken["BUILTIN_DATA_BLOCKS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
             }
             catch (Exception ex)
@@ -353,23 +353,23 @@ namespace DoMoreTagProvider
         {
             try
             {
-                // UNSUPPORTED is final; such entries are never reclassified.
-                if (dbType.TagType == TagType.UNSUPPORTED)
+                // TAG_UNKNOWN is final; such entries are never reclassified.
+                if (dbType.TagType == TagType.TAG_UNKNOWN)
                 {
                     return;
                 }
                 TagType type = GetType(dbType.Type);
                 // Any name outside the primitive lists is treated as a structure. It is kept only
-                // if a schema with exactly that name was read; otherwise it is marked UNSUPPORTED.
-                if (type == TagType.STRUCT)
+                // if a schema with exactly that name was read; otherwise it is marked TAG_UNKNOWN.
+                if (type == TagType.TAG_STRUCT)
                 {
                     if (TypeExists(dbType.Type))
                     {
-                        dbType.TagType = TagType.STRUCT;
+                        dbType.TagType = TagType.TAG_STRUCT;
                     }
                     else
                     {
-                        dbType.TagType = TagType.UNSUPPORTED;
+                        dbType.TagType = TagType.TAG_UNKNOWN;
                     }
                 }
                 else
@@ -396,26 +396,26 @@ namespace DoMoreTagProvider
                 // "string" prefix, and the first match wins.
                 if (Constants.boolValuesList.Contains(typeName.ToLower()))
                 {
-                    return TagType.BOOLEAN;
+                    return TagType.TAG_BOOL;
                 }
 
                 if (Constants.intValuesList.Contains(typeName.ToLower()))
                 {
-                    return TagType.INTEGER;
+                    return TagType.TAG_INT;
                 }
 
 
                 if (Constants.realValuesList.Contains(typeName.ToLower()))
                 {
-                    return TagType.REAL;
+                    return TagType.TAG_REAL;
                 }
 
                 if (typeName.ToLower().StartsWith("string"))
                 {
-                    return TagType.STRING;
+                    return TagType.TAG_STRING;
                 }
 
-                return TagType.STRUCT;
+                return TagType.TAG_STRUCT;
             }
             catch (Exception ex)
             {

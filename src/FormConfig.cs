@@ -4,7 +4,6 @@ using System.IO;
 using System.Security.AccessControl;
 using System.Net;
 using TagSourceLibrary.Config;
-using TagSourceLibrary.Common;
 
 namespace DoMoreTagProvider
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TagSourceLibrary;
 using TagSourceLibrary.Data;
-using TagSourceLibrary.PLC;
 
 namespace DoMoreTagProvider
 {         

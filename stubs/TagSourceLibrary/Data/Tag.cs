@@ -1,0 +1,12 @@
+// Stands in for the HMI host's tag-source library, which can't be had here: only the members
+// that the plug-in and the host example call.
+namespace TagSourceLibrary.Data
+{
+    public class Tag
+    {
+        public string Name { get; set; }
+        public string BrowseName { get; set; }
+        public string TargetName { get; set; }
+        public DataType Type { get; set; }
+    }
+}
