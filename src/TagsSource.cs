@@ -241,16 +241,19 @@ namespace DoMoreTagProvider
 					_cmoreManager.SetTagType(dbVar);
 
 					type = "";
-					// Non-structure variables are keyed by the TagType enum name, which must match
-					// a name registered in AddPrimitiveTypes or AddUnsupportedType, or the
-					// variable is dropped.
+					// Non-structure variables are keyed by the name registered in AddPrimitiveTypes
+					// (the PrimitiveTypes name, as in AddMember) or AddUnsupportedType.
 					if(dbVar.TagType == TagType.TAG_STRUCT)
 					{
 						type = dbVar.Type;
 					}
+					else if(dbVar.TagType == TagType.TAG_UNKNOWN)
+					{
+						type = Constants.unSupported;
+					}
 					else
 					{
-						type = Enum.GetName(typeof(TagType), dbVar.TagType);
+						type = Enum.GetName(typeof(Constants.PrimitiveTypes), dbVar.TagType);
 					}
 					
 					GetTags(tags, browseName, type, dbVar.Count, name);
