@@ -9,19 +9,19 @@ namespace DoMoreTagProvider.Tests
     /// <summary>Job B: the tags for the host, through TagsSource as the host joins it.</summary>
     public class TagsSourceTests
     {
-        /// <summary>A project folder holding the sample and a config folder whose INI names it.</summary>
+        /// <summary>A project folder holding the sample, and its config folder.</summary>
         public static string NewConfigPath()
         {
             string project = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string configPath = Path.Combine(project, "config") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(configPath);
             File.Copy(CMoreManagerTests.SampleFile, Path.Combine(project, "export.txt"));
-            File.WriteAllText(configPath + "AutomationDirect DoMore.ini", "[Src]\nCMoreFile=export.txt\n");
             return configPath;
         }
 
         private static TagsSource Start(string configPath)
         {
+            File.WriteAllText(configPath + "AutomationDirect DoMore.ini", "[Src]\nCMoreFile=export.txt\n");
             TagsSource source = new TagsSource { ConfigPath = configPath, SourceName = "Src" };
             Assert.NotNull(source.Config);
             return source;
