@@ -44,7 +44,7 @@ namespace DoMoreTagProvider
             {
                 data = new List<string>();
                 string line;
-                StreamReader sr = new StreamReader(_cmoreDoc);
+                using (StreamReader sr = new StreamReader(_cmoreDoc))
                 while ((line = sr.ReadLine()) != null)
                 {
                     // Blank lines and lines starting with "//" are dropped, so indexes into data
@@ -62,7 +62,6 @@ namespace DoMoreTagProvider
                         data.Add(lineStr);
                     }
                 }
-                sr.Close();
 
                 // A new dictionary is needed on each call, because GenerateHeaderStrings uses Add,
                 // which throws on a key already present.
