@@ -24,6 +24,7 @@ namespace DoMoreTagProvider
                 // Controls are filled from the INI only after InitializeComponent has created
                 // them.
                 InitializeControls();
+                btnOk.Enabled = !disableOk;
             }
             catch (Exception ex)
             {
