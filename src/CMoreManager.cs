@@ -73,21 +73,21 @@ namespace DoMoreTagProvider
 
                 // Cleared so a second ReadFile does not duplicate categories.
                 variableList.Clear();
-                List<DataBlockType> vars = ReadVaiables(headerToken["NICKNAMES"]);
+                List<DataBlockType> vars = ReadVariables(headerToken["NICKNAMES"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Nicknames", vars));
 
                 // User and built-in lists share one key; GetVariables joins them with user items
                 // first.
-                vars = ReadVaiables(headerToken["USER_HEAP_ITEMS"]);
+                vars = ReadVariables(headerToken["USER_HEAP_ITEMS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Heap Items", vars));
 
-                vars = ReadVaiables(headerToken["BUILTIN_HEAP_ITEMS"]);
+                vars = ReadVariables(headerToken["BUILTIN_HEAP_ITEMS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Heap Items", vars));
 
-                vars = ReadVaiables(headerToken["USER_DATA_BLOCKS"]);
+                vars = ReadVariables(headerToken["USER_DATA_BLOCKS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
 
-                vars = ReadVaiables(headerToken["BUILTIN_DATA_BLOCKS"]);
+                vars = ReadVariables(headerToken["BUILTIN_DATA_BLOCKS"]);
                 variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
             }
             catch (Exception ex)
@@ -267,7 +267,7 @@ namespace DoMoreTagProvider
         /// </summary>
         /// <param name="sLine">string pertaining to the respective variable sections.</param>
         /// <returns></returns>
-        private List<DataBlockType> ReadVaiables(string sLine)
+        private List<DataBlockType> ReadVariables(string sLine)
         {
             try
             {
@@ -309,7 +309,7 @@ namespace DoMoreTagProvider
             }
             catch (Exception ex)
             {
-                throw new Exception("Exception in CMoreManager::ReadVaiables", ex);
+                throw new Exception("Exception in CMoreManager::ReadVariables", ex);
             }
         }
 
