@@ -357,7 +357,7 @@ namespace DoMoreTagProvider
                 {
                     return;
                 }
-                TagType type = GetType(dbType.Type);
+                TagType type = GetTagType(dbType.Type);
                 // Any name outside the primitive lists is treated as a structure. It is kept only
                 // if a schema with exactly that name was read; otherwise it is marked TAG_UNKNOWN.
                 if (type == TagType.TAG_STRUCT)
@@ -387,7 +387,7 @@ namespace DoMoreTagProvider
         /// </summary>
         /// <param name="typeName">Type name of the datablock</param>
         /// <returns>TagType of the datablock</returns>
-        private TagType GetType(string typeName)
+        private TagType GetTagType(string typeName)
         {
             try
             {
@@ -419,7 +419,7 @@ namespace DoMoreTagProvider
             catch (Exception ex)
             {
 
-                throw new Exception("Exception in CMoreManager::GetType", ex);
+                throw new Exception("Exception in CMoreManager::GetTagType", ex);
             }
         }
 

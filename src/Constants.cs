@@ -34,7 +34,7 @@ namespace DoMoreTagProvider
         public const string begin = "#BEGIN";
         public const string end = "#END";
         /// <summary>
-        /// Entries must be lower case, because GetType lowercases type names before matching.
+        /// Entries must be lower case, because GetTagType lowercases type names before matching.
         /// </summary>
         public static string[] boolValuesList = new string[] { "bool", "discrete" };
         public static string[] intValuesList = new string[] 
