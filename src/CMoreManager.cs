@@ -107,61 +107,34 @@ namespace DoMoreTagProvider
                 // Any line containing DM_EXPORT_VERSION selects the DM_ markers; otherwise MX_ is
                 // used.
                 int versionRow = data.FindIndex(0, l => l.Contains(Constants.fileBegin_DM));
-                string begin = "", structStart = "", nickName = "", userHeap = "";
-                string builtinHeap = "", userDataBlock = "", builtinDataBlock = "";
 
                 //Checking the Export version and using the appropriate format
                 if (versionRow != -1)
                 {
-                    // begin is empty, so markers read "#BEGIN" + "DM_" + "SCHEMAS" =
-                    // "#BEGINDM_SCHEMAS", while the dictionary keys are the bare tokens such as
-                    // "SCHEMAS".
-                    string versionString = begin + "DM_";
-
-                    structStart = Constants.begin + versionString + Constants.structStart;
-                    dataHeader.Add(Constants.structStart, structStart);
-
-                    nickName = Constants.begin + versionString + Constants.nickName;
-                    dataHeader.Add(Constants.nickName, nickName);
-
-                    userHeap = Constants.begin + versionString + Constants.userHeap;
-                    dataHeader.Add(Constants.userHeap, userHeap);
-
-                    builtinHeap = Constants.begin + versionString + Constants.builtinHeap;
-                    dataHeader.Add(Constants.builtinHeap, builtinHeap);
-
-                    userDataBlock = Constants.begin + versionString + Constants.userDataBlock;
-                    dataHeader.Add(Constants.userDataBlock, userDataBlock);
-
-                    builtinDataBlock = Constants.begin + versionString + Constants.builtinDataBlock;
-                    dataHeader.Add(Constants.builtinDataBlock, builtinDataBlock);
+                    // Markers read "#BEGIN" + "DM_" + "SCHEMAS" = "#BEGINDM_SCHEMAS", while the
+                    // dictionary keys are the bare tokens such as "SCHEMAS".
+                    string versionString = "DM_";
+                    dataHeader.Add(Constants.structStart, Constants.begin + versionString + Constants.structStart);
+                    dataHeader.Add(Constants.nickName, Constants.begin + versionString + Constants.nickName);
+                    dataHeader.Add(Constants.userHeap, Constants.begin + versionString + Constants.userHeap);
+                    dataHeader.Add(Constants.builtinHeap, Constants.begin + versionString + Constants.builtinHeap);
+                    dataHeader.Add(Constants.userDataBlock, Constants.begin + versionString + Constants.userDataBlock);
+                    dataHeader.Add(Constants.builtinDataBlock, Constants.begin + versionString + Constants.builtinDataBlock);
                 }
                 else
                 {
-                    string versionString = begin + "MX_";
-
-                    structStart = Constants.begin + versionString + Constants.structStart;
-                    dataHeader.Add(Constants.structStart, structStart);
-
-                    nickName = Constants.begin + versionString + Constants.nickName;
-                    dataHeader.Add(Constants.nickName, nickName);
-
-                    userHeap = Constants.begin + versionString + Constants.userHeap;
-                    dataHeader.Add(Constants.userHeap, userHeap);
-
-                    builtinHeap = Constants.begin + versionString + Constants.builtinHeap;
-                    dataHeader.Add(Constants.builtinHeap, builtinHeap);
-
-                    userDataBlock = Constants.begin + versionString + Constants.userDataBlock;
-                    dataHeader.Add(Constants.userDataBlock, userDataBlock);
-
-                    builtinDataBlock = Constants.begin + versionString + Constants.builtinDataBlock;
-                    dataHeader.Add(Constants.builtinDataBlock, builtinDataBlock);
+                    string versionString = "MX_";
+                    dataHeader.Add(Constants.structStart, Constants.begin + versionString + Constants.structStart);
+                    dataHeader.Add(Constants.nickName, Constants.begin + versionString + Constants.nickName);
+                    dataHeader.Add(Constants.userHeap, Constants.begin + versionString + Constants.userHeap);
+                    dataHeader.Add(Constants.builtinHeap, Constants.begin + versionString + Constants.builtinHeap);
+                    dataHeader.Add(Constants.userDataBlock, Constants.begin + versionString + Constants.userDataBlock);
+                    dataHeader.Add(Constants.builtinDataBlock, Constants.begin + versionString + Constants.builtinDataBlock);
                 }
             }
             catch (Exception ex)
             {
-                throw new Exception("Exception in CMoreManager::GenerateHeaderStrings", ex); ;
+                throw new Exception("Exception in CMoreManager::GenerateHeaderStrings", ex);
             }
         }
 
