@@ -69,26 +69,26 @@ namespace DoMoreTagProvider
                 GenerateHeaderStrings(headerToken);
                 // Structures are read first, because SetTagType later checks type names against
                 // this list.
-                structureList = ReadStructures(headerToken["SCHEMAS"]);
+                structureList = ReadStructures(headerToken[Constants.structStart]);
 
                 // Cleared so a second ReadFile does not duplicate categories.
                 variableList.Clear();
-                List<DataBlockType> vars = ReadVariables(headerToken["NICKNAMES"]);
-                variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Nicknames", vars));
+                List<DataBlockType> vars = ReadVariables(headerToken[Constants.nickName]);
+                variableList.Add(new KeyValuePair<string, List<DataBlockType>>(Constants.nickNameSubFolder, vars));
 
                 // User and built-in lists share one key; GetVariables joins them with user items
                 // first.
-                vars = ReadVariables(headerToken["USER_HEAP_ITEMS"]);
-                variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Heap Items", vars));
+                vars = ReadVariables(headerToken[Constants.userHeap]);
+                variableList.Add(new KeyValuePair<string, List<DataBlockType>>(Constants.heapItemsSubFolder, vars));
 
-                vars = ReadVariables(headerToken["BUILTIN_HEAP_ITEMS"]);
-                variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Heap Items", vars));
+                vars = ReadVariables(headerToken[Constants.builtinHeap]);
+                variableList.Add(new KeyValuePair<string, List<DataBlockType>>(Constants.heapItemsSubFolder, vars));
 
-                vars = ReadVariables(headerToken["USER_DATA_BLOCKS"]);
-                variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
+                vars = ReadVariables(headerToken[Constants.userDataBlock]);
+                variableList.Add(new KeyValuePair<string, List<DataBlockType>>(Constants.memoryBlocksSubFolder, vars));
 
-                vars = ReadVariables(headerToken["BUILTIN_DATA_BLOCKS"]);
-                variableList.Add(new KeyValuePair<string, List<DataBlockType>>("Memory Blocks", vars));
+                vars = ReadVariables(headerToken[Constants.builtinDataBlock]);
+                variableList.Add(new KeyValuePair<string, List<DataBlockType>>(Constants.memoryBlocksSubFolder, vars));
             }
             catch (Exception ex)
             {

@@ -202,18 +202,18 @@ namespace DoMoreTagProvider
 				// The three groups are read in a fixed order, and their tags are appended to the
 				// result in that same order.
 				List<Tag> varTags = new List<Tag>();
-				List<DataBlockType> vars = _cmoreManager.GetVariables("Heap Items");
-				GetVariableTag(varTags, vars, "Heap Items");
+				List<DataBlockType> vars = _cmoreManager.GetVariables(Constants.heapItemsSubFolder);
+				GetVariableTag(varTags, vars, Constants.heapItemsSubFolder);
 				tags.AddRange(varTags);
 				varTags.Clear();
 
-				vars = _cmoreManager.GetVariables("Memory Blocks");
-				GetVariableTag(varTags, vars, "Memory Blocks");
+				vars = _cmoreManager.GetVariables(Constants.memoryBlocksSubFolder);
+				GetVariableTag(varTags, vars, Constants.memoryBlocksSubFolder);
 				tags.AddRange(varTags);
 				varTags.Clear();
 
-				vars = _cmoreManager.GetVariables("Nicknames");
-				GetVariableTag(varTags, vars, "Nicknames");
+				vars = _cmoreManager.GetVariables(Constants.nickNameSubFolder);
+				GetVariableTag(varTags, vars, Constants.nickNameSubFolder);
 				tags.AddRange(varTags);
 				varTags.Clear();
             }
