@@ -190,7 +190,6 @@ namespace DoMoreTagProvider
             try
             {
                 string[] categoryLine = null;
-                string name = null;
                 int noOfElements;
                 int j = 0;
                 int i = 0;
@@ -206,13 +205,12 @@ namespace DoMoreTagProvider
                     CMoreStructure cmoreStruct = new CMoreStructure();
                     categoryLine = pageContents[i].Split(',');
 
-                    name = categoryLine[0];
                     noOfElements = Convert.ToInt32(categoryLine[1]);
                     // The count is relative, so it is shifted to the absolute index of the last
                     // member.
                     noOfElements += i;
 
-                    cmoreStruct.Name = name;
+                    cmoreStruct.Name = categoryLine[0];
                     cmoreStruct.Members = new List<CMoreStructMember>();
 
                     for (j = i + 1; j <= noOfElements; j++)
@@ -245,8 +243,7 @@ namespace DoMoreTagProvider
             try
             {
                 List<DataBlockType> blockTypes = new List<DataBlockType>();
-                List<string> pageContents = new List<string>();
-                pageContents.AddRange(GetCategorisedData(sLine));
+                List<string> pageContents = GetCategorisedData(sLine);
 
                 string[] categoryLine = null;
 
