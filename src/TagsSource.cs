@@ -223,7 +223,7 @@ namespace DoMoreTagProvider
             }
         }
 
-		private void GetVariableTag(List<Tag> tags, List<DataBlockType> variables, string name)
+		private void GetVariableTag(List<Tag> tags, List<DataBlockType> variables, string groupName)
 		{
             try
             {
@@ -256,7 +256,7 @@ namespace DoMoreTagProvider
 						type = Enum.GetName(typeof(Constants.PrimitiveTypes), dbVar.TagType);
 					}
 					
-					GetTags(tags, browseName, type, dbVar.Count, name);
+					GetTags(tags, browseName, type, dbVar.Count, groupName);
 				}
             }
             catch (Exception ex)
@@ -270,7 +270,7 @@ namespace DoMoreTagProvider
         /// registered, so it never throws for unknown types. For arrays only the first dimension is
         /// used; each element gets its own tag.
         /// </summary>
-        private void GetTags(List<Tag> tags, string name, string type, int[] arrayDims, string bName)
+        private void GetTags(List<Tag> tags, string name, string type, int[] arrayDims, string groupName)
         {
             try
             {
@@ -282,15 +282,15 @@ namespace DoMoreTagProvider
 
 				if(arrayDims != null)
 				{
-					int arrayPos = arrayDims[0];
+					int arrayLength = arrayDims[0];
 					// Width used to zero-pad element indexes, taken from the count itself: a count
 					// of 100 gives width 3, so elements are named 000 to 099, which keeps them in
 					// order when sorted as text.
-					int numChar = arrayPos.ToString().Length;
+					int numChar = arrayLength.ToString().Length;
 					string arrayItemName;
 					string tagName;
 
-					for(int i = 0; i < arrayPos; i++)
+					for(int i = 0; i < arrayLength; i++)
 					{
 						arrayItemName = Convert.ToString(i);
 						arrayItemName = arrayItemName.PadLeft(numChar, '0');
@@ -300,7 +300,7 @@ namespace DoMoreTagProvider
 						// browse and target names are overwritten on that tag.
 						Tag tag = tags.Last();
 
-						tag.BrowseName = bName + FolderSeparator + name + FolderSeparator + tagName;
+						tag.BrowseName = groupName + FolderSeparator + name + FolderSeparator + tagName;
 						// The target name uses the unpadded index (e.g. "X5"), while the tag and
 						// browse names use the padded one (e.g. "X005").
 						tag.TargetName =  name + Convert.ToString(i);
@@ -311,7 +311,7 @@ namespace DoMoreTagProvider
 					dataType.GetTags(tags, name, null);
 					Tag tag = tags.Last();
 
-					tag.BrowseName = bName + FolderSeparator + tag.BrowseName;
+					tag.BrowseName = groupName + FolderSeparator + tag.BrowseName;
 				}
             }
             catch (Exception ex)
