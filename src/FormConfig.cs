@@ -114,15 +114,15 @@ namespace DoMoreTagProvider
         /// <summary>
         /// Checks whether the IP address is Valid or not.
         /// </summary>
-        /// <param name="ipAdress"></param>
+        /// <param name="ipAddress"></param>
         /// <returns></returns>
-        private bool IsValidIp(string ipAdress)
+        private bool IsValidIp(string ipAddress)
         {
             
             try
             {
             IPAddress validIp;
-            bool check = IPAddress.TryParse(ipAdress, out validIp);
+            bool check = IPAddress.TryParse(ipAddress, out validIp);
             if (check)
             {
                 txtIp.Text=validIp.ToString();
