@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DoMoreTagProvider.Tests
 {
-    /// <summary>Job A: parse an export file.</summary>
+    /// <summary>Parsing an export file through CMoreManager.</summary>
     public class CMoreManagerTests
     {
         public static readonly string SampleFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "export.txt");

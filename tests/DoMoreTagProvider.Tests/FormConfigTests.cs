@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DoMoreTagProvider.Tests
 {
-    /// <summary>Job C: configure the source through FormConfig as the host shows it (needs a display).</summary>
+    /// <summary>Configuring the source through FormConfig as the host shows it (needs a display).</summary>
     public class FormConfigTests
     {
         private static FormConfig Show(string configPath)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DoMoreTagProvider.Tests
 {
-    /// <summary>Job B: the tags for the host, through TagsSource as the host joins it.</summary>
+    /// <summary>The tags for the host, through TagsSource as the host joins it.</summary>
     public class TagsSourceTests
     {
         /// <summary>A project folder holding the sample, and its config folder.</summary>
