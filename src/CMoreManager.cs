@@ -109,28 +109,15 @@ namespace DoMoreTagProvider
                 int versionRow = data.FindIndex(0, l => l.Contains(Constants.fileBegin_DM));
 
                 //Checking the Export version and using the appropriate format
-                if (versionRow != -1)
-                {
-                    // Markers read "#BEGIN" + "DM_" + "SCHEMAS" = "#BEGINDM_SCHEMAS", while the
-                    // dictionary keys are the bare tokens such as "SCHEMAS".
-                    string versionString = "DM_";
-                    dataHeader.Add(Constants.structStart, Constants.begin + versionString + Constants.structStart);
-                    dataHeader.Add(Constants.nickName, Constants.begin + versionString + Constants.nickName);
-                    dataHeader.Add(Constants.userHeap, Constants.begin + versionString + Constants.userHeap);
-                    dataHeader.Add(Constants.builtinHeap, Constants.begin + versionString + Constants.builtinHeap);
-                    dataHeader.Add(Constants.userDataBlock, Constants.begin + versionString + Constants.userDataBlock);
-                    dataHeader.Add(Constants.builtinDataBlock, Constants.begin + versionString + Constants.builtinDataBlock);
-                }
-                else
-                {
-                    string versionString = "MX_";
-                    dataHeader.Add(Constants.structStart, Constants.begin + versionString + Constants.structStart);
-                    dataHeader.Add(Constants.nickName, Constants.begin + versionString + Constants.nickName);
-                    dataHeader.Add(Constants.userHeap, Constants.begin + versionString + Constants.userHeap);
-                    dataHeader.Add(Constants.builtinHeap, Constants.begin + versionString + Constants.builtinHeap);
-                    dataHeader.Add(Constants.userDataBlock, Constants.begin + versionString + Constants.userDataBlock);
-                    dataHeader.Add(Constants.builtinDataBlock, Constants.begin + versionString + Constants.builtinDataBlock);
-                }
+                // Markers read "#BEGIN" + "DM_" + "SCHEMAS" = "#BEGINDM_SCHEMAS", while the
+                // dictionary keys are the bare tokens such as "SCHEMAS".
+                string versionString = versionRow != -1 ? "DM_" : "MX_";
+                dataHeader.Add(Constants.structStart, Constants.begin + versionString + Constants.structStart);
+                dataHeader.Add(Constants.nickName, Constants.begin + versionString + Constants.nickName);
+                dataHeader.Add(Constants.userHeap, Constants.begin + versionString + Constants.userHeap);
+                dataHeader.Add(Constants.builtinHeap, Constants.begin + versionString + Constants.builtinHeap);
+                dataHeader.Add(Constants.userDataBlock, Constants.begin + versionString + Constants.userDataBlock);
+                dataHeader.Add(Constants.builtinDataBlock, Constants.begin + versionString + Constants.builtinDataBlock);
             }
             catch (Exception ex)
             {
